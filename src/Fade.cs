@@ -59,9 +59,9 @@ public class Fade : MonoBehaviour {
 			} 
 			else 
 			{
-				// Time.time counts from game start, so once it passes timeToFade the lerp factor
-				// clamps at 1 and the colour jumps straight to the target.
-				newcolor = Color.Lerp (nowSpriteRenderer.renderer.material.color, colorlerpalpha, Time.time / timeToFade);
+				// i counts this fade's own time, so the colour eases to the target however long the
+				// game has run.
+				newcolor = Color.Lerp (nowSpriteRenderer.renderer.material.color, colorlerpalpha, i / timeToFade);
 			}
 			
 			nowSpriteRenderer.renderer.material.color = newcolor;	
@@ -89,7 +89,7 @@ public class Fade : MonoBehaviour {
 	/// </summary>
 	public void FadeIn () 
 	{	
-		if ( i >= 1 && newcolor.a <= 0.1) 
+		if ( i >= 1 && newcolor.a >= 0.9) 
 		{
 			fadeComplete = true;
 			Debug.Log ("Fade Complete!");
@@ -101,7 +101,7 @@ public class Fade : MonoBehaviour {
 			
 			colorlerpalpha = new Color (nowSpriteRenderer.renderer.material.color.r,
 				nowSpriteRenderer.renderer.material.color.g,
-				nowSpriteRenderer.renderer.material.color.b, 0f);
+				nowSpriteRenderer.renderer.material.color.b, 1f);
 			
 			if (fadeComplete == true) 
 			{
@@ -111,7 +111,7 @@ public class Fade : MonoBehaviour {
 			} 
 			else 
 			{				
-				newcolor = Color.Lerp (colorlerpalpha, nowSpriteRenderer.renderer.material.color, Time.time / timeToFade);
+				newcolor = Color.Lerp (nowSpriteRenderer.renderer.material.color, colorlerpalpha, i / timeToFade);
 			}
 			
 			nowSpriteRenderer.renderer.material.color = newcolor;	

@@ -25,10 +25,10 @@ public class JobTests {
 
 	static float Speed () { return Find("Player").GetComponent<Animator>().GetFloat("Speed"); }
 
-	static void AssertFrontAlpha (float alpha)
+	static void AssertFrontAlpha (float low, float high)
 	{
 		foreach (Transform sprite in Find("House front").transform)
-			Assert.Equal(alpha, sprite.GetComponent<SpriteRenderer>().material.color.a);
+			Assert.InRange(sprite.GetComponent<SpriteRenderer>().material.color.a, low, high);
 	}
 
 	static void Click (int x, int y, int button) { Play("mouse " + x + " " + y + "; press " + button + "; wait 1; release " + button + "; wait 1"); }
@@ -90,8 +90,11 @@ public class JobTests {
 	{
 		RightClickAtTheDoor();
 		Assert.False(Find("Ambience").GetComponent<AudioSource>().enabled);
-		Play("release 1; wait 100");
-		AssertFrontAlpha(0);
+		// Half a second in, the front is still fading, however long the game has run.
+		Play("release 1; wait 29");
+		AssertFrontAlpha(0.1f, 0.9f);
+		Play("wait 100");
+		AssertFrontAlpha(0, 0);
 		Assert.Equal(2, Camera.main.orthographicSize);
 		Assert.True(Camera.main.transform.position.y < -1);
 		Assert.False(Find("Door").GetComponent<EnterRoom>().enabled);
@@ -106,8 +109,10 @@ public class JobTests {
 		// Inside, the camera shows 150 pixels a unit, so the exit at x 2 is at screen x 700.
 		Play("mouse 700 300; press 0; wait 100; release 0; press 1; wait 1");
 		Assert.True(Find("Ambience").GetComponent<AudioSource>().enabled);
-		Play("release 1; wait 100");
-		AssertFrontAlpha(1);
+		Play("release 1; wait 29");
+		AssertFrontAlpha(0.1f, 0.9f);
+		Play("wait 100");
+		AssertFrontAlpha(1, 1);
 		Assert.Equal(3, Camera.main.orthographicSize);
 		Assert.True(Find("Door").GetComponent<EnterRoom>().enabled);
 		Assert.False(Find("Exit").GetComponent<ExitRoom>().enabled);
@@ -135,7 +140,7 @@ public class JobTests {
 		Click(100, 300, 1);
 		Play("wait 100");
 		Assert.True(Find("Ambience").GetComponent<AudioSource>().enabled);
-		AssertFrontAlpha(1);
+		AssertFrontAlpha(1, 1);
 		Assert.Equal(3, Camera.main.orthographicSize);
 		Assert.True(Find("Door").GetComponent<EnterRoom>().enabled);
 	}
