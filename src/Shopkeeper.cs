@@ -52,8 +52,8 @@ public class Shopkeeper : MonoBehaviour {
             Vector3 worldPos = transform.position;                  //Keeper's world position
             Vector3 guiPos = Camera.main.WorldToScreenPoint(worldPos); //Convert the keeper's position to the GUI window
             // The box is 200 wide and centred on the keeper; screen y grows upward while GUI y
-            // grows downward, so the offset is not a simple lift.
-            Rect position = new Rect(guiPos.x - 100f, guiPos.y - 360, 200f, 200f); //Sets the message box relative to the keeper
+            // grows downward, so y is flipped before the box is lifted.
+            Rect position = new Rect(guiPos.x - 100f, Screen.height - guiPos.y - 360, 200f, 200f); //Sets the message box relative to the keeper
 
             // Make a background box
             GUI.Box(position, speech);

@@ -63,6 +63,11 @@ namespace UnityEngine {
 		public static float deltaTime = 1f / 60;
 	}
 
+	// The screen the camera maps to, as in Camera below.
+	public static class Screen {
+		public static int height = 600;
+	}
+
 	public static class Debug {
 		public static void Log (object message) { Console.WriteLine(message); }
 	}
